@@ -32,6 +32,7 @@ internal class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl)]
     public static extern unsafe uint strlen(sbyte* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
