@@ -205,10 +205,10 @@ internal class Module
         uint length = strlen(S);
         // This points one byte before the string and is only compared against, never read. It lets
         // the backward loop stop after the first character.
-        sbyte* beforeStart = (sbyte*)((nint)S - 1);
+        sbyte* beforeStart = S - 1;
         // For an empty string this equals beforeStart, so the loop does not run and the result
         // stays 0.
-        sbyte* cursor = (sbyte*)((nint)S + (int)length - 1);
+        sbyte* cursor = S + length - 1;
 
         while (cursor != beforeStart) {
             sbyte ch = *cursor;
